@@ -1,0 +1,40 @@
+using UnityEngine;
+
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+
+/// <summary>
+/// Keeps one audio source at the saved dice volume.
+/// </summary>
+public class prefabVolumizer : MonoBehaviour {
+    
+
+    public AudioSource sound;
+    // Start is called before the first frame update
+    void Start()
+    {
+        LoadData();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Rereads the file every frame, so a volume saved elsewhere applies at once.
+        LoadData();
+    }
+
+    private void LoadData(){
+        volumeControl vc = new volumeControl();
+
+        if(File.Exists(Application.persistentDataPath + "/diceVolume.dat")){
+            BinaryFormatter bf = new BinaryFormatter();
+            // Only volumeControl may come from this file.
+            bf.Binder = new volumeBinder();
+            FileStream file = File.Open(Application.persistentDataPath + "/diceVolume.dat", FileMode.Open);
+            vc = (volumeControl)bf.Deserialize(file);
+    
+            file.Close();
+            sound.volume = vc.volume;
+        }
+    }
+}
