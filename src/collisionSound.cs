@@ -44,14 +44,7 @@ public class collisionSound : MonoBehaviour
 
         // Without the saved file currVolume stays zero and every collision plays silent.
         if(File.Exists(Application.persistentDataPath + "/diceVolume.dat")){
-            BinaryFormatter bf = new BinaryFormatter();
-            // The binder restricts deserialization to volumeControl; any other type in the file
-            // throws.
-            bf.Binder = new volumeBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/diceVolume.dat", FileMode.Open);
-            vc = (volumeControl)bf.Deserialize(file);
-
-            file.Close();
+            vc = JsonUtility.FromJson<volumeControl>(File.ReadAllText(Application.persistentDataPath + "/diceVolume.dat"));
             currVolume = vc.volume;
         }
     }

@@ -27,13 +27,7 @@ public class prefabVolumizer : MonoBehaviour {
         volumeControl vc = new volumeControl();
 
         if(File.Exists(Application.persistentDataPath + "/diceVolume.dat")){
-            BinaryFormatter bf = new BinaryFormatter();
-            // Only volumeControl may come from this file.
-            bf.Binder = new volumeBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/diceVolume.dat", FileMode.Open);
-            vc = (volumeControl)bf.Deserialize(file);
-    
-            file.Close();
+            vc = JsonUtility.FromJson<volumeControl>(File.ReadAllText(Application.persistentDataPath + "/diceVolume.dat"));
             sound.volume = vc.volume;
         }
     }
