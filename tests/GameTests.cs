@@ -116,18 +116,18 @@ public class GameTests : Session
             List<(string name, string score)> board = Board();
             Assert.Equal(("Player", "Score"), board[0]);
             Assert.Equal(4, board.Count);
-            float last = mode == "Classic" ? 0 : float.MaxValue;
-            int place = 1;
+            float? last = null;
+            int place = 0;
             foreach ((string name, string score) in board.Skip(1))
             {
                 float value = scores[name.Split(". ")[1]];
                 if (mode == "Reverse" && value == Mathf.Infinity)
                     value = 0;
-                if (value != last && last != 0 && last != float.MaxValue)
+                if (value != last)
                     place++;
                 Assert.Equal(place + ". ", name.Substring(0, 3));
                 Assert.Equal(Shows(value), score);
-                Assert.True(mode == "Classic" ? value >= last : value <= last);
+                Assert.True(last == null || (mode == "Classic" ? value >= last : value <= last));
                 last = value;
             }
             Assert.True(Shown(Game.scroller.transform));

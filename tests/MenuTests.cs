@@ -22,7 +22,7 @@ public class MenuTests : Session
         playerInfo first = One<viewArea>().players[0].GetComponent<playerInfo>();
         Assert.InRange(first.optionChosen, 0, 8);
         Assert.Contains(Get<Text>("Label#2").text, new[] { "basic", "hearts", "stars", "trees", "colors", "numbers", "numerals", "donuts", "wood" });
-        Do("click Die#1", "wait 40");
+        Do("click Die#2", "wait 40");
         Assert.Matches("^(basic|hearts|stars|trees|colors|numbers|numerals|donuts|wood) 1$", Get<Image>("Item Image#10").sprite.name);
 
         Do("click Delete#1", "click Delete#2", "wait 1");
