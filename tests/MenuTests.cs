@@ -142,7 +142,6 @@ public class MenuTests : Session
         Do("click Rules");
         Assert.True(Get<AudioSource>("Click").isPlaying);
 
-        Sprite[] before = Enumerable.Range(1, 5).Select(i => Get<Image>("Letter" + i).sprite).ToArray();
         Do("wait 120");
         Assert.All(Enumerable.Range(1, 5), i => Assert.NotEqual(Color.white, Get<Image>("Letter" + i).color));
         Assert.StartsWith("basic ", Get<Image>("TitleDie").sprite.name);
