@@ -24,6 +24,7 @@ public class displayRules : MonoBehaviour
         while(!reader.EndOfStream){
             lines.Add(reader.ReadLine());
         }
+        reader.Close();
 
         display.onClick.AddListener(() =>{
             displayLines(ref nextSet);

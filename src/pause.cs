@@ -57,10 +57,12 @@ public class pause : MonoBehaviour
         unPause();
         resume.onClick.AddListener(() =>{
             unPause();
+            paused = false;
         });
 
         newGame.onClick.AddListener(() =>{
             unPause();
+            paused = false;
         });
 
         rquit.onClick.AddListener(() =>{
@@ -106,12 +108,11 @@ public class pause : MonoBehaviour
         }
 
         int ptr = 0;
-        // Splits rules into lines; at the last character the substring stops one short, so the
-        // final character is dropped unless it is a newline.
+        // Splits rules into lines; a last line without a newline keeps its final character.
         while(ptr < data.Length){
             for(int j = ptr; j < data.Length; j++){
                 if(data[j] == '\n' || j == data.Length-1){
-                    lines.Add(data.Substring(ptr,j-ptr));
+                    lines.Add(data.Substring(ptr,j-ptr + (data[j] == '\n' ? 0 : 1)));
                     ptr = j+1;
                 }
             }
@@ -129,8 +130,7 @@ public class pause : MonoBehaviour
         }else{
             Pause();
         }
-        // Flipped after acting, so the next press does the opposite; buttons that call Pause or
-        // unPause directly do not update this flag.
+        // Flipped after acting, so the next press does the opposite; Resume and New Game clear it.
         paused = !paused;
     }
 

@@ -74,11 +74,9 @@ public class psychoDice : MonoBehaviour
         });
         newGameButton.onClick.AddListener(() => {
             currPlayer = 0;
-            // New game sets matchSet to 0 while Start uses 1, so a fresh grand prix can run one
-            // round more than the first one.
-            matchSet = 0;
-            newGame();
+            matchSet = 1;
             completeReset();
+            newGame();
         });
         nextRoundButton.onClick.AddListener(() => {
             currPlayer = 0;
@@ -87,10 +85,10 @@ public class psychoDice : MonoBehaviour
         });
         resultnewGameButton.onClick.AddListener(() => {
             currPlayer = 0;
-            matchSet = 0;
+            matchSet = 1;
+            completeReset();
             newGame();
             resetBoard();
-            completeReset();
         });
         resultsbutton.onClick.AddListener(() => {
             pause.gameObject.SetActive(false);
@@ -430,8 +428,10 @@ public class psychoDice : MonoBehaviour
         GameObject holder;
         newNames = new List<string>();
         newHuman = new List<bool>();
-        // Sorting swaps whole entries, so names and humanity are copied first and put back after,
-        // keeping turn order. Scores stay in sorted order.
+        List<Material> newLook = new List<Material>(players.diceLook);
+        List<int> newSound = new List<int>(players.soundChoice);
+        // Sorting swaps whole entries, so names, humanity, looks and sounds are copied first and put
+        // back after, keeping turn order. Scores stay in sorted order.
         for(int i = 0; i < players.Count(); i++){
             newNames.Add(players.names[i]);
             newHuman.Add(players.humanity[i]);
@@ -463,6 +463,8 @@ public class psychoDice : MonoBehaviour
         for(int i = 0; i < players.Count(); i++){
             players.names[i] = newNames[i];
             players.humanity[i] = newHuman[i];
+            players.diceLook[i] = newLook[i];
+            players.soundChoice[i] = newSound[i];
         }
         int xPos;
         int yPos;
@@ -506,10 +508,13 @@ public class psychoDice : MonoBehaviour
         }
         int place;
         place = 1;
+        List<int> bonus;
+        bonus = new List<int>();
         for(int i = 0; i < players.Count(); i++){
             // With 4 players, 1st gets (4-1+1)*3 = 12 and 4th gets 3; tied players earn the same
             // points.
-            players.gpScoreTotal[i] += (players.Count()- place + 1) * 3;
+            bonus.Add((players.Count()- place + 1) * 3);
+            players.gpScoreTotal[i] += bonus[i];
             if(i < players.Count() - 1 && players.scores[i] != players.scores[i+1] ){
                 place ++;
             }
@@ -523,6 +528,9 @@ public class psychoDice : MonoBehaviour
                 }
             }
             players.swap(i, minimum);
+            int k = bonus[i];
+            bonus[i] = bonus[minimum];
+            bonus[minimum] = k;
         }
         temp = new List<GameObject>();
         place = 1;
@@ -530,10 +538,9 @@ public class psychoDice : MonoBehaviour
         holder = Instantiate(resultPrefab.gameObject, resultHolder.transform, false);
         temp.Add(holder);
         for(int i = 0; i < players.Count(); i ++){
-            resultPrefab.setInfo(place.ToString() + ". " + players.names[i],"(+" + ((players.Count()- place + 1) * 3).ToString() + ")\t" + players.gpScoreTotal[i].ToString());
-            // The ties here are judged by round score while rows are ordered by total, so the
-            // place shown follows those round scores.
-            if(i < players.Count() - 1 && players.scores[i] != players.scores[i+1] ){
+            resultPrefab.setInfo(place.ToString() + ". " + players.names[i],"(+" + bonus[i].ToString() + ")\t" + players.gpScoreTotal[i].ToString());
+            // Rows are ordered by total, so equal totals share a place.
+            if(i < players.Count() - 1 && players.gpScoreTotal[i] != players.gpScoreTotal[i+1] ){
                 place ++;
             }
             holder = Instantiate(resultPrefab.gameObject, resultHolder.transform, false);
@@ -579,6 +586,8 @@ public class psychoDice : MonoBehaviour
         GameObject holder;
         newNames = new List<string>();
         newHuman = new List<bool>();
+        List<Material> newLook = new List<Material>(players.diceLook);
+        List<int> newSound = new List<int>(players.soundChoice);
         for(int i = 0; i < players.Count(); i++){
             newNames.Add(players.names[i]);
             newHuman.Add(players.humanity[i]);
@@ -612,6 +621,8 @@ public class psychoDice : MonoBehaviour
         for(int i = 0; i < players.Count(); i++){
             players.names[i] = newNames[i];
             players.humanity[i] = newHuman[i];
+            players.diceLook[i] = newLook[i];
+            players.soundChoice[i] = newSound[i];
         }
         int xPos;
         int yPos;
@@ -631,11 +642,15 @@ public class psychoDice : MonoBehaviour
         scroller.gameObject.SetActive(true);
     }
     /// <summary>
-    /// Puts back the elimination roster saved on the first elimination round, if there is one.
+    /// Puts back the elimination roster saved on the first elimination round, if there is one,
+    /// and clears the grand prix totals.
     /// </summary>
     private void completeReset(){
         if(initialPlayers.Count() > 0){
             players.Set(initialPlayers);
+        }
+        for(int i = 0; i < players.Count(); i++){
+            players.gpScoreTotal[i] = 0;
         }
     }
     private void resetBoard(){

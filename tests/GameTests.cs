@@ -162,32 +162,43 @@ public class GameTests : Session
     }
 
     [Fact]
-    public void GrandPrixAddsPlacePointsOverRounds()
+    public void GrandPrixAddsPlacePointsOverFourRoundsAndPlayAgainStartsAfresh()
     {
         StartGame("GrandPrix", computers);
-        var totals = new Dictionary<string, int> { ["Ann"] = 0, ["Bob"] = 0, ["Cid"] = 0 };
-        for (int round = 1; round <= 2; round++)
+        for (int game = 0; game < 2; game++)
         {
-            PlayTurns();
-            List<(string name, float score)> ranked = Players.names.Zip(Players.scores).OrderBy(p => p.Second).ToList();
-            var bonus = new Dictionary<string, int>();
-            for (int i = 0, place = 1; i < 3; i++)
+            var totals = new Dictionary<string, int> { ["Ann"] = 0, ["Bob"] = 0, ["Cid"] = 0 };
+            for (int round = 1; round <= 4; round++)
             {
-                if (i > 0 && ranked[i].score != ranked[i - 1].score)
-                    place++;
-                bonus[ranked[i].name] = (3 - place + 1) * 3;
-                totals[ranked[i].name] += bonus[ranked[i].name];
+                PlayTurns();
+                List<(string name, float score)> ranked = Players.names.Zip(Players.scores).OrderBy(p => p.Second).ToList();
+                var bonus = new Dictionary<string, int>();
+                for (int i = 0, place = 1; i < 3; i++)
+                {
+                    if (i > 0 && ranked[i].score != ranked[i - 1].score)
+                        place++;
+                    bonus[ranked[i].name] = (3 - place + 1) * 3;
+                    totals[ranked[i].name] += bonus[ranked[i].name];
+                }
+                Do("click Results");
+                List<(string name, string score)> board = Board();
+                Assert.Equal(("Player", "Bonus Total"), board[0]);
+                int? last = null;
+                int shownPlace = 0;
+                foreach ((string name, string score) in board.Skip(1))
+                {
+                    string player = name.Split(". ")[1];
+                    if (totals[player] != last)
+                        shownPlace++;
+                    Assert.Equal((shownPlace + ". " + player, "(+" + bonus[player] + ")\t" + totals[player]), (name, score));
+                    last = totals[player];
+                }
+                Assert.Equal(totals.Values.OrderByDescending(t => t), board.Skip(1).Select(r => int.Parse(r.score.Split('\t')[1])));
+                Assert.Equal(totals.Values.OrderBy(t => t), Players.gpScoreTotal.OrderBy(t => t));
+                Assert.Equal(new[] { "Ann", "Bob", "Cid" }, Players.names);
+                Assert.Equal(round < 4, Shown(Game.nextRoundButton));
+                Do(round < 4 ? "click NextRound" : "click PlayAgain", "wait 1");
             }
-            Do("click Results");
-            List<(string name, string score)> board = Board();
-            Assert.Equal(("Player", "Bonus Total"), board[0]);
-            foreach ((string name, string score) in board.Skip(1))
-                Assert.EndsWith("\t" + totals[name.Split(". ")[1]], score);
-            Assert.Equal(totals.Values.OrderByDescending(t => t), board.Skip(1).Select(r => int.Parse(r.score.Split('\t')[1])));
-            Assert.Equal(totals.Values.OrderBy(t => t), Players.gpScoreTotal.OrderBy(t => t));
-            Assert.Equal(new[] { "Ann", "Bob", "Cid" }, Players.names);
-            Assert.True(Shown(Game.nextRoundButton));
-            Do("click NextRound", "wait 1");
         }
     }
 
@@ -243,7 +254,7 @@ public class GameTests : Session
 
         Do("key Esc");
         Assert.True(Screen.fullScreen);
-        Do("key P", "key P", "click QuitToMenu", "wait 3");
+        Do("key P", "click QuitToMenu", "wait 3");
         Assert.NotNull(Host.Find("AddPlayer"));
         Assert.Empty(One<playerList>().names);
     }
