@@ -31,7 +31,7 @@ public class changingSlider : MonoBehaviour
     /// </summary>
     void splitImages(){
         float quanity = mainObject.value;
-        float division = (float)1/options.Count;
+        float division = 1f/options.Count;
         for(int i = 0; i < options.Count; i++){
             // Checked inside the loop, so with an empty options list nothing changes, not even the
             // muted sprite.

@@ -18,7 +18,7 @@ public class colorChanging : MonoBehaviour
     Color reset;
     Color gray;
     private float timer;
-    private float waitTime=(float)0.3;
+    private float waitTime=0.3f;
 
     // Start is called before the first frame update
     void Start()

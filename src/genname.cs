@@ -68,7 +68,7 @@ public class genname : MonoBehaviour
         //Setup 
         if(name.Length == 0){
             // Seeds an empty name with a random dictionary word before it starts splicing.
-            name = dict[(int)UnityEngine.Random.Range(0,1000000000)%dict.Count];
+            name = dict[UnityEngine.Random.Range(0,1000000000)%dict.Count];
             portman(ref name,percentage);
             return;
         }
@@ -78,7 +78,7 @@ public class genname : MonoBehaviour
         // Picks an inner position, never the first or last letter.
         int randomIndex = UnityEngine.Random.Range(1,name.Length-1);
         char replaceChar = name[randomIndex];
-        int pull = (int)UnityEngine.Random.Range(0,1000000000);
+        int pull = UnityEngine.Random.Range(0,1000000000);
 
         for(int i = 0; i < dict.Count; i++){
             // Gathers words with the same letter at a shared random offset; each word needs at

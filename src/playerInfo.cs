@@ -19,7 +19,7 @@ public class playerInfo : MonoBehaviour
     public AudioSource selected;
 
     private float timer;
-    private float waitTime=(float)0.3;
+    private float waitTime=0.3f;
     // Start is called before the first frame update
     void Start()
     {

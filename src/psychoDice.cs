@@ -150,7 +150,7 @@ public class psychoDice : MonoBehaviour
         if((matched1 == true && matched2 == true && matched3 == true && matched4 == true) && diceValues.allValued() == true){
             results.text = "You Completed in " + roundsRolled.ToString() + " rounds";
             // Score is the number of rolls used, so lower is better in classic mode.
-            players.scores[currPlayer] = (float)roundsRolled;
+            players.scores[currPlayer] = roundsRolled;
             results.gameObject.SetActive(true);
             nextPlayerButton.gameObject.SetActive(true);
             quitButton.gameObject.SetActive(true);
