@@ -28,8 +28,8 @@ public class Dice : MonoBehaviour
         if(onfloor){
             // Exact zero checks mean the value is only read once the physics engine has put the
             // body fully at rest.
-            if(rb.GetComponent<Rigidbody>().velocity.magnitude == 0){
-                if(rb.GetComponent<Rigidbody>().angularVelocity.magnitude == 0){
+            if(rb.velocity.magnitude == 0){
+                if(rb.angularVelocity.magnitude == 0){
                     value = calcValue();
                 }
             }

@@ -26,7 +26,7 @@ public class collisionSound : MonoBehaviour
         Debug.Log("Playing sound");
         // Speed over max times 10 times the saved volume; at half the max speed and volume 0.2
         // this gives 1.0. maxVelocity starts at zero until Update raises it.
-        colSound[position].volume = ((rb.GetComponent<Rigidbody>().velocity.magnitude/maxVelocity) * 10)*currVolume;
+        colSound[position].volume = ((rb.velocity.magnitude/maxVelocity) * 10)*currVolume;
         colSound[position].Play();
     }
 
@@ -35,8 +35,8 @@ public class collisionSound : MonoBehaviour
     {
         // Tracks the peak speed seen so far; it never falls, so later hits sound quieter against
         // it.
-        if(maxVelocity < rb.GetComponent<Rigidbody>().velocity.magnitude)
-            maxVelocity = rb.GetComponent<Rigidbody>().velocity.magnitude;
+        if(maxVelocity < rb.velocity.magnitude)
+            maxVelocity = rb.velocity.magnitude;
     } 
 
     private void LoadData(){

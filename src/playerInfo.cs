@@ -51,9 +51,9 @@ public class playerInfo : MonoBehaviour
         timer = 0;
         // The last dropdown entry means random; while it is selected its caption is swapped every
         // tick to a random real option as an animation.
-        if(dieChoice.GetComponent<Dropdown>().value == dieChoice.GetComponent<Dropdown>().options.Count-1){
-            dieChoice.GetComponent<Dropdown>().options[dieChoice.GetComponent<Dropdown>().options.Count-1] =
-                dieChoice.GetComponent<Dropdown>().options[Random.Range(0,dieChoice.GetComponent<Dropdown>().options.Count-1)];
+        if(dieChoice.value == dieChoice.options.Count-1){
+            dieChoice.options[dieChoice.options.Count-1] =
+                dieChoice.options[Random.Range(0,dieChoice.options.Count-1)];
             dieChoice.RefreshShownValue();
         }
         // While the list is open, a child at index 2 exists; the last item's image is cycled from
@@ -77,10 +77,10 @@ public class playerInfo : MonoBehaviour
     }
 
     void dropdownchanger(ref bool value){
-        int index = comphu.GetComponent<Dropdown>().value;
+        int index = comphu.value;
         // Matched by the option's display text, so renaming the Human entry makes every player a
         // computer.
-        if(comphu.GetComponent<Dropdown>().options[index].text == "Human"){
+        if(comphu.options[index].text == "Human"){
             value = true;
         }else{
             value = false;
@@ -88,10 +88,10 @@ public class playerInfo : MonoBehaviour
     }
 
     void diceDropDown(ref Material val){
-        int index = dieChoice.GetComponent<Dropdown>().value;
+        int index = dieChoice.value;
         // Random entry resolves to a real material from the options before it; the last material
         // is never picked.
-        if(index == dieChoice.GetComponent<Dropdown>().options.Count-1){
+        if(index == dieChoice.options.Count-1){
             Debug.Log("Assigning Random");
             optionChosen = Random.Range(0,index);
             val = options[optionChosen];

@@ -60,7 +60,7 @@ public class psychoDice : MonoBehaviour
     void Start()
     {
         initialPlayers = new playerList();
-        scroller.gameObject.SetActive(false);
+        scroller.SetActive(false);
         players = GameObject.FindObjectsOfType<playerList>()[0];   
         currPlayer = 0;
         // Counts grand-prix rounds; grandPrix offers another round only while this is below 4.
@@ -237,7 +237,7 @@ public class psychoDice : MonoBehaviour
         resultsbutton.gameObject.SetActive(false);
         pause.gameObject.SetActive(true);
 
-        scroller.gameObject.SetActive(false);
+        scroller.SetActive(false);
         roundsLeft.gameObject.SetActive(true);
         nextRoundButton.gameObject.SetActive(false);
         diceValues.reset();
@@ -409,7 +409,7 @@ public class psychoDice : MonoBehaviour
         }
         resultHolder.GetComponent<RectTransform>().sizeDelta = contentSize;
 
-        scroller.gameObject.SetActive(true);
+        scroller.SetActive(true);
     }
     /// <summary>
     /// Ranks players by rolls used, ascending; with only one player it shows the saved top ten
@@ -480,7 +480,7 @@ public class psychoDice : MonoBehaviour
             contentSize.y += 30;
         }
         resultHolder.GetComponent<RectTransform>().sizeDelta = contentSize;
-        scroller.gameObject.SetActive(true);
+        scroller.SetActive(true);
     }
     /// <summary>
     /// Points race: ranked by this round's rolls, each place earns points, and the list is shown by
@@ -569,7 +569,7 @@ public class psychoDice : MonoBehaviour
             contentSize.y += 30;
         }
         resultHolder.GetComponent<RectTransform>().sizeDelta = contentSize;
-        scroller.gameObject.SetActive(true);
+        scroller.SetActive(true);
     }
     /// <summary>
     /// Higher roll counts rank first; a failed turn (Infinity) counts as 0.
@@ -639,7 +639,7 @@ public class psychoDice : MonoBehaviour
         }
         resultHolder.GetComponent<RectTransform>().sizeDelta = contentSize;
 
-        scroller.gameObject.SetActive(true);
+        scroller.SetActive(true);
     }
     /// <summary>
     /// Puts back the elimination roster saved on the first elimination round, if there is one,
@@ -747,7 +747,7 @@ public class psychoDice : MonoBehaviour
         }
         resultHolder.GetComponent<RectTransform>().sizeDelta = contentSize;
 
-        scroller.gameObject.SetActive(true);
+        scroller.SetActive(true);
     }
     /// <summary>
     /// Reads &lt;persistentDataPath&gt;/&lt;mode&gt;.dat; a missing or unparsable file leaves the

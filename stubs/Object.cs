@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
         internal List<Component> components = new List<Component>();
         bool active = true;
 
