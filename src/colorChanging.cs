@@ -41,8 +41,7 @@ public class colorChanging : MonoBehaviour
     } 
 
     void randomColor(){
-        Color col = genColor();
-        content[lastWorkedON].color = col;
+        content[lastWorkedON].color = genColor();
         // The modulo wraps back to the first image after the last.
         lastWorkedON = (lastWorkedON + 1) % content.Count;
     }

@@ -48,8 +48,7 @@ public class pause : MonoBehaviour
         nextButt.gameObject.SetActive(false);
 
         // Takes the mode from the first playerList found; with none, indexing throws.
-        playerList[] foo = FindObjectsOfType<playerList>();
-        filename = foo[0].mode;
+        filename = FindObjectsOfType<playerList>()[0].mode;
 
         paused = false;
 
@@ -226,8 +225,7 @@ public class pause : MonoBehaviour
     void restart(){
         // Destroys the carried player list before returning to the menu so a new game starts
         // without old players.
-        GameObject[] foo = GameObject.FindGameObjectsWithTag("player list");
-        Destroy(foo[0],0.0f);
+        Destroy(GameObject.FindGameObjectsWithTag("player list")[0],0.0f);
         UnityEngine.SceneManagement.SceneManager.LoadScene("menu");
     }
 }
