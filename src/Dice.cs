@@ -54,36 +54,36 @@ public class Dice : MonoBehaviour
     /// The face marker with the highest world y is the one on top, so its value is the roll.
     /// </summary>
     int calcValue(){
-        dieValue vvv = f1;
-        if(f2.transform.position.y > vvv.transform.position.y)
-            vvv = f2;
-        if(f3.transform.position.y > vvv.transform.position.y)
-            vvv = f3;
-        if(f4.transform.position.y > vvv.transform.position.y)
-            vvv = f4;
-        if(f5.transform.position.y > vvv.transform.position.y)
-            vvv = f5;
-        if(f6.transform.position.y > vvv.transform.position.y)
-            vvv = f6;
-        return vvv.value;
+        dieValue top = f1;
+        if(f2.transform.position.y > top.transform.position.y)
+            top = f2;
+        if(f3.transform.position.y > top.transform.position.y)
+            top = f3;
+        if(f4.transform.position.y > top.transform.position.y)
+            top = f4;
+        if(f5.transform.position.y > top.transform.position.y)
+            top = f5;
+        if(f6.transform.position.y > top.transform.position.y)
+            top = f6;
+        return top.value;
     }
 
     /// <summary>
     /// Mirror of calcValue: returns the lowest face marker, the one resting on the ground.
     /// </summary>
-    dieValue butts(){
-        dieValue vvv = f1;
-        if(f2.transform.position.y < vvv.transform.position.y)
-            vvv = f2;
-        if(f3.transform.position.y < vvv.transform.position.y)
-            vvv = f3;
-        if(f4.transform.position.y < vvv.transform.position.y)
-            vvv = f4;
-        if(f5.transform.position.y < vvv.transform.position.y)
-            vvv = f5;
-        if(f6.transform.position.y < vvv.transform.position.y)
-            vvv = f6;
-        return vvv;
+    dieValue lowestFace(){
+        dieValue bottom = f1;
+        if(f2.transform.position.y < bottom.transform.position.y)
+            bottom = f2;
+        if(f3.transform.position.y < bottom.transform.position.y)
+            bottom = f3;
+        if(f4.transform.position.y < bottom.transform.position.y)
+            bottom = f4;
+        if(f5.transform.position.y < bottom.transform.position.y)
+            bottom = f5;
+        if(f6.transform.position.y < bottom.transform.position.y)
+            bottom = f6;
+        return bottom;
     }
 
     public void delete(){

@@ -30,16 +30,16 @@ public class changingSlider : MonoBehaviour
     /// options[1]; zero always shows the muted sprite.
     /// </summary>
     void splitImages(){
-        float quanity = mainObject.value;
+        float quantity = mainObject.value;
         float division = 1f/options.Count;
         for(int i = 0; i < options.Count; i++){
             // Checked inside the loop, so with an empty options list nothing changes, not even the
             // muted sprite.
-            if(quanity == 0){
+            if(quantity == 0){
                 imageToChange.sprite = muttedResult;
                 return;
             }
-            if(quanity <= (division * (i+1))){
+            if(quantity <= (division * (i+1))){
                 imageToChange.sprite = options[i];
                 return;
             }

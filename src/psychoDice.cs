@@ -14,7 +14,7 @@ public class psychoDice : MonoBehaviour
     /// <summary>
     /// Rolls left before the turn fails; every new match sets it back to 3.
     /// </summary>
-    private int rounding = 3;
+    private int rollsLeft = 3;
     public Button roll;
     public Button nextPlayerButton;
     public Button newGameButton;
@@ -127,9 +127,9 @@ public class psychoDice : MonoBehaviour
         // first.
         check();
         turnText.text = players.names[currPlayer] + "'s turn";
-        roundsLeft.text = "Rolls remaining: " + rounding.ToString();
+        roundsLeft.text = "Rolls remaining: " + rollsLeft.ToString();
 
-        if(rounding > 0){
+        if(rollsLeft > 0){
             //if both arent over, they keep going...
             if(matched1 == false || matched2 == false || matched3 == false || matched4 == false){
                 // Rolls only after every thrown die has settled on a value; computer players roll
@@ -226,7 +226,7 @@ public class psychoDice : MonoBehaviour
 
         // Number of dice still to throw; check lowers it by one for each target matched.
         remaining = 4;
-        rounding = 3;
+        rollsLeft = 3;
         roundsRolled = 0;
         roll.interactable = true;
         roll.gameObject.SetActive(true);
@@ -254,7 +254,7 @@ public class psychoDice : MonoBehaviour
         roll.interactable = false;
         randomButton.interactable = false;
         
-        rounding--;
+        rollsLeft--;
         roundsRolled++;
         diceValues.eraseSome();
         diceValues.toss(remaining, players.diceLook[currPlayer], players.soundChoice[currPlayer]);
@@ -271,7 +271,7 @@ public class psychoDice : MonoBehaviour
                 diceValues.rolled[i].keep = true;
                 matched1 = true;
                 die1Display.disable();
-                rounding = 3;
+                rollsLeft = 3;
             }
             if(matched2 == false && diceValues.rolled[i].value == value2 && diceValues.rolled[i].keep == false){
                 remaining--;
@@ -279,7 +279,7 @@ public class psychoDice : MonoBehaviour
                 diceValues.rolled[i].keep = true;
                 matched2 = true;
                 die2Display.disable();
-                rounding = 3;
+                rollsLeft = 3;
             }
             if(matched3 == false && diceValues.rolled[i].value == value3 && diceValues.rolled[i].keep == false){
                 remaining--;
@@ -287,7 +287,7 @@ public class psychoDice : MonoBehaviour
                 diceValues.rolled[i].keep = true;
                 matched3 = true;
                 die3Display.disable();
-                rounding = 3;
+                rollsLeft = 3;
             }
             if(matched4 == false && diceValues.rolled[i].value == value4 && diceValues.rolled[i].keep == false){
                 remaining--;
@@ -295,7 +295,7 @@ public class psychoDice : MonoBehaviour
                 diceValues.rolled[i].keep = true;
                 matched4 = true;
                 die4Display.disable();
-                rounding = 3;
+                rollsLeft = 3;
             }
         }
     }
@@ -334,11 +334,10 @@ public class psychoDice : MonoBehaviour
         if(initialPlayers.Count() == 0){
             initialPlayers.Set(players);
         }
-        // Despite its name, this counts the players who completed, not the failures.
-        int countOfInfinity = 0;
+        int completedCount = 0;
         for(int i = 0; i < players.Count(); i++){
             if(players.scores[i] != Mathf.Infinity){
-                countOfInfinity++;
+                completedCount++;
             }
         }
         List<GameObject> temp;
@@ -349,7 +348,7 @@ public class psychoDice : MonoBehaviour
         // last.
         GameObject holder = Instantiate(resultPrefab.gameObject, resultHolder.transform, false);
         temp.Add(holder);
-        if(countOfInfinity > 1){
+        if(completedCount > 1){
             //more than 1 person made it! Just keep going with the game, not the whole game, again...
             for(int i = 0; i < players.Count(); i++){
                 if(players.scores[i] != Mathf.Infinity){
@@ -366,7 +365,7 @@ public class psychoDice : MonoBehaviour
                     players.RemoveAt(i);
                 }
             }
-        }else if(countOfInfinity == 1){
+        }else if(completedCount == 1){
             //game is over, we have a winner
             for(int i = 0; i < players.Count(); i++){
                 if(players.scores[i] != Mathf.Infinity){
